@@ -1,0 +1,7 @@
+namespace PlayerIOClient
+{
+	/// <summary>
+	/// Receives the result of a call once it arrives.
+	/// </summary>
+	public delegate void Callback<T>(T value);
+}
