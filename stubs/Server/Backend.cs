@@ -137,8 +137,7 @@ public class Backend
                 return found;
             case "JoinRoom":
                 Console.WriteLine($"JoinRoom {args.RoomId}{Side(args)}");
-                var key = NewJoinKey(args);
-                return new { identifier185 = key, identifier186 = Endpoints() };
+                return new { identifier185 = NewJoinKey(args), identifier186 = Endpoints() };
             case "CreateJoinRoom":
                 if (!Rooms.ContainsKey((args.IsDevRoom, args.RoomId)))
                     Call("CreateRoom", args);
