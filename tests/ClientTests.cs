@@ -131,7 +131,7 @@ public class ClientTests
     /// <summary>
     /// A development server replaces the endpoints, before the filter; the filter replaces them;
     /// else on carrier data ports of 1024 and up come first. A failing endpoint falls through to
-    /// the next, and the last failure is reported.
+    /// the next, and the last failure is reported; with no endpoint left, the join fails.
     /// </summary>
     [Fact]
     public void EndpointChoice()
@@ -152,6 +152,8 @@ public class ClientTests
         Assert.Equal(new[] { lowPort, gamePort }, offered.Select(e => e.Port));
         client.Multiplayer.GameServerEndpointFilter = list => new List<ServerEndpoint> { new ServerEndpoint("127.0.0.1", dead2), new ServerEndpoint("127.0.0.1", dead) };
         Assert.EndsWith(":" + dead, Fails(join).Message);
+        client.Multiplayer.GameServerEndpointFilter = list => new List<ServerEndpoint>();
+        Assert.Equal(ErrorCode.GeneralError, Fails(join).ErrorCode);
 
 #pragma warning disable CS0618 // the old name of DevelopmentServer
         client.Multiplayer.DevServer = new ServerEndpoint("127.0.0.1", gamePort);

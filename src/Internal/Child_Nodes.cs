@@ -247,7 +247,9 @@ namespace PlayerIOClient.Internal
 					break;
 				}
 			}
-			// Any existing entry with the same key is replaced.
+			// Any existing entry with the same key is replaced; a replaced object or array can be
+			// placed again.
+			Remove(key);
 			identifier929[key] = value;
 			return value;
 		}
@@ -308,6 +310,7 @@ namespace PlayerIOClient.Internal
 					{
 						var o = new DatabaseObject();
 						identifier929[prop] = new identifier932.identifier945(o);
+						o.Core.InObjectGraph = true;
 						return o.Core.deepAction(propertyChain, chainIndex + 1, action, setValue);
 					}
 					return null;

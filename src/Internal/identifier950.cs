@@ -86,11 +86,17 @@ namespace PlayerIOClient.Internal
 
 		/// <summary>
 		/// Tries the first endpoint. On failure it drops that endpoint from the list and tries the
-		/// next one, in order. The error callback fires only after the last endpoint fails. The
-		/// list must not be empty, and it is changed in place.
+		/// next one, in order. The error callback fires only after the last endpoint fails, or at
+		/// once if the list is empty. The list is changed in place.
 		/// </summary>
 		private void connect(List<identifier115.identifier187> endpoints, string joinKey, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
 		{
+			if (endpoints.Count == 0)
+			{
+				if (errorCallback != null)
+					fireCallback(errorCallback, new PlayerIOError(ErrorCode.GeneralError, "No game server endpoints to connect to."));
+				return;
+			}
             if (debugChannel != null)
                 debugChannel("Connecting to: " + endpoints[0].identifier188 + ":" + endpoints[0].identifier189);
 
