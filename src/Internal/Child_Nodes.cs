@@ -46,7 +46,7 @@ namespace PlayerIOClient.Internal
 		/// </summary>
 		public override string ToString()
 		{
-			var sb = new StringBuilder(); ;
+			var sb = new StringBuilder();
 			ToString("", sb);
 			return sb.ToString();
 		}
@@ -63,12 +63,12 @@ namespace PlayerIOClient.Internal
 				// K is generic, so the key is boxed to object before it can be cast to int.
 				int max = keys.Count == 0 ? 0 : ((int)(object)keys[keys.Count - 1]) + 1;
 				sb.AppendLine("[");
-				identifier932 _;
+				identifier932 value;
 				for (int i = 0; i != max; i++)
 				{
 					sb.Append(indention).Append("\t").Append(i).Append(": ");
-					if(identifier929.TryGetValue(MakeKey(i.ToString()), out _))
-						_.ToString(indention + "\t", sb);
+					if(identifier929.TryGetValue(MakeKey(i.ToString()), out value))
+						value.ToString(indention + "\t", sb);
 					else
 						sb.Append("<null>");
 					// A comma goes after every entry except the last.
@@ -81,17 +81,17 @@ namespace PlayerIOClient.Internal
 				sb.AppendLine("{");
 				// The flag becomes true once an entry has been written, so the comma is placed
 				// before every entry except the first.
-				bool first = false;
-				foreach (var i in identifier929)
+				bool afterFirst = false;
+				foreach (var entry in identifier929)
 				{
-					if(first)
+					if(afterFirst)
 					{
 						sb.Append(", ");
 						sb.AppendLine();
 					}
-					sb.Append(indention).Append("\t").Append(i.Key).Append(": ");
-					i.Value.ToString(indention + "\t", sb);
-					first = true;
+					sb.Append(indention).Append("\t").Append(entry.Key).Append(": ");
+					entry.Value.ToString(indention + "\t", sb);
+					afterFirst = true;
 				}
 				sb.AppendLine();
 				sb.Append(indention).Append("}");
@@ -135,20 +135,20 @@ namespace PlayerIOClient.Internal
 		{
 			if (identifier929.Count > 0)
 			{
-				foreach (var bar in identifier929)
+				foreach (var entry in identifier929)
 				{
-					if (bar.Value.identifier933 == identifier975.Obj)
+					if (entry.Value.identifier933 == identifier975.Obj)
 					{
-						DatabaseObject obji = bar.Value.GetObject();
-						if (obji != null && (ReferenceEquals(obji.Core, core) || obji.Core.deepExists(core)))
+						DatabaseObject obj = entry.Value.GetObject();
+						if (obj != null && (ReferenceEquals(obj.Core, core) || obj.Core.deepExists(core)))
 						{
 							return true;
 						}
 					}
-					else if (bar.Value.identifier933 == identifier975.Array)
+					else if (entry.Value.identifier933 == identifier975.Array)
 					{
-						DatabaseArray arri = bar.Value.GetArray();
-						if (arri != null && (ReferenceEquals(arri.Core, core) || arri.Core.deepExists(core)))
+						DatabaseArray arr = entry.Value.GetArray();
+						if (arr != null && (ReferenceEquals(arr.Core, core) || arr.Core.deepExists(core)))
 						{
 							return true;
 						}
@@ -201,16 +201,16 @@ namespace PlayerIOClient.Internal
 				}
 				case identifier975.Obj:
 				{
-					var _value = value.GetObject();
-					if (_value != null)
+					var obj = value.GetObject();
+					if (obj != null)
 					{
-						if (ReferenceEquals(_value.Core, this) || _value.Core.InObjectGraph || _value.Core.deepExists(this))
+						if (ReferenceEquals(obj.Core, this) || obj.Core.InObjectGraph || obj.Core.deepExists(this))
 						{
                             throw new PlayerIOError(ErrorCode.CircularReference, "Cannot create circular references inside database objects");
 						}
 						// The child is marked as placed here, so a later attempt to add it to a
 						// second parent throws.
-						_value.Core.InObjectGraph = true;
+						obj.Core.InObjectGraph = true;
 					}
 					else
 					{
@@ -220,14 +220,14 @@ namespace PlayerIOClient.Internal
 				}
 				case identifier975.Array:
 				{
-					var _value = value.GetArray();
-					if (_value != null)
+					var arr = value.GetArray();
+					if (arr != null)
 					{
-						if (ReferenceEquals(_value.Core, this) || _value.Core.InObjectGraph || _value.Core.deepExists(this))
+						if (ReferenceEquals(arr.Core, this) || arr.Core.InObjectGraph || arr.Core.deepExists(this))
 						{
                             throw new PlayerIOError(ErrorCode.CircularReference, "Cannot create circular references inside database objects");
 						}
-						_value.Core.InObjectGraph = true;
+						arr.Core.InObjectGraph = true;
 					}
 					else
 					{
@@ -237,10 +237,10 @@ namespace PlayerIOClient.Internal
 				}
 				case identifier975.DateTime:
 				{
-					DateTime _value = value.GetDateTime();
+					DateTime date = value.GetDateTime();
 					// Only the two extreme DateTime values themselves fail this test; every other
 					// date passes.
-					if(_value >= DateTime.MaxValue || _value <= DateTime.MinValue)
+					if(date >= DateTime.MaxValue || date <= DateTime.MinValue)
 					{
 						throw new PlayerIOError(ErrorCode.ArgumentOutOfRange, "The Date must be a reasonable value!");
 					}
@@ -271,23 +271,23 @@ namespace PlayerIOClient.Internal
 		private identifier932 deepAction(string[] propertyChain, int chainIndex, identifier978 action, identifier932 setValue)
 		{
 			var prop = MakeKey(propertyChain[chainIndex]);
-			identifier932 temp_this;
+			identifier932 child;
 			bool end = chainIndex == propertyChain.Length - 1;
 			if (!end)
 			{
 				// Every segment before the last must be an object or an array; any other kind
 				// throws.
-				if (identifier929.TryGetValue(prop, out temp_this))
+				if (identifier929.TryGetValue(prop, out child))
 				{
-					switch (temp_this.identifier933)
+					switch (child.identifier933)
 					{
 						case identifier975.Obj:
 						{
-							return temp_this.GetObject().Core.deepAction(propertyChain, chainIndex + 1, action, setValue);
+							return child.GetObject().Core.deepAction(propertyChain, chainIndex + 1, action, setValue);
 						}
 						case identifier975.Array:
 						{
-							return temp_this.GetArray().Core.deepAction(propertyChain, chainIndex + 1, action, setValue);
+							return child.GetArray().Core.deepAction(propertyChain, chainIndex + 1, action, setValue);
 						}
 						default:
 						{
@@ -298,7 +298,7 @@ namespace PlayerIOClient.Internal
 							{
 								errorPropertyChain += (i == 0 ? "" : ".") + propertyChain[i];
 							}
-							throw new Exception("Cannot access " + String.Join(".", propertyChain) + " because " + errorPropertyChain + " is not an object, but rather of type: " + temp_this.identifier933.ToString());
+							throw new Exception("Cannot access " + String.Join(".", propertyChain) + " because " + errorPropertyChain + " is not an object, but rather of type: " + child.identifier933.ToString());
 						}
 					}
 				}
@@ -322,12 +322,12 @@ namespace PlayerIOClient.Internal
 				{
 					case identifier978.Get:
 					{
-						identifier932 valueAtIndexedIndex;
-                        if (!identifier929.TryGetValue(prop, out valueAtIndexedIndex))
+						identifier932 value;
+                        if (!identifier929.TryGetValue(prop, out value))
                         {
                             return null;
                         }
-                        return valueAtIndexedIndex;
+                        return value;
 					}
 					case identifier978.Set:
 					{
