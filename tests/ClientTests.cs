@@ -12,7 +12,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs, each through a Client against the backend stand-in started here on free ports.
+/// Rooms, endpoint choice, secure connections and the error log, each through a Client against the
+/// backend stand-in started here on free ports.
 /// </summary>
 public class ClientTests
 {
